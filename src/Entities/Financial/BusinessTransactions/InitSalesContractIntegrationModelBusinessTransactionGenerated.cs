@@ -1,0 +1,107 @@
+using System;
+using Fenlalio.CommonLibrary.Common;
+using Fenlalio.CommonLibrary.EntitiesBase;
+using Fenlalio.CommonLibrary.BusinessTransactions;
+using Fenlalio.CommonLibrary.Entities.Common;
+using Fenlalio.CommonLibrary.Entities.Geography;
+using Fenlalio.CommonLibrary.Entities.Process;
+using Fenlalio.CommonLibrary.Entities.Querybuilder;
+using Fenlalio.CommonLibrary.EntitiesBase.Helpers;
+using Fenlalio.CommonLibrary.EntitiesBase.Parameters;
+using Fenlalio.CommonLibrary.EntitiesBase.TOC;
+using Fenlalio.CommonLibrary.Helpers;
+using Fenlalio.CommonLibrary.Collections;
+using Fenlalio.CommonLibrary.SOA;
+using AlneDex.Services.Marketplace.Contracts.Tendering;
+
+namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
+{
+	#region InitSalesContractIntegrationModelBusinessTransactionGenerated
+	/// <summary>
+	/// Business Transaction InitSalesContractIntegrationModelBusinessTransactionGenerated Base Class
+	/// </summary>
+	public abstract partial class InitSalesContractIntegrationModelBusinessTransactionGenerated : BusinessTransaction
+	{
+		public InitSalesContractIntegrationModelBusinessTransactionGenerated(ApplicationInfo applicationInfo, SessionInfo sessionInfo, ProcessInfo processInfo) : base("AlriTo.Financial.InitSalesContractIntegrationModel", applicationInfo, sessionInfo, processInfo, false)
+		{
+			
+			SetEventInfo();
+		}
+
+		public InitSalesContractIntegrationModelBusinessTransactionGenerated(string btName, ApplicationInfo applicationInfo, SessionInfo sessionInfo, ProcessInfo processInfo, Boolean isBillable) : base(btName, applicationInfo, sessionInfo, processInfo, isBillable)
+        {
+            
+			SetEventInfo();
+		}
+
+        #region Properties
+
+		
+		
+		public AlneDex.AlriTo.Entities.Financial.BusinessTransactions.InitSalesContractIntegrationModelBusinessTransactionInput Input { get; set; }
+		public AlneDex.AlriTo.Entities.Financial.BusinessTransactions.InitSalesContractIntegrationModelBusinessTransactionOuput Output { get; set; }
+        #endregion
+		#region Methods
+
+
+		protected override void ExecuteInternal()
+		{
+			this.Output = new AlneDex.AlriTo.Entities.Financial.BusinessTransactions.InitSalesContractIntegrationModelBusinessTransactionOuput();
+			if (this.Input.InitialSearchParameters==null)
+			{
+				this.Input.InitialSearchParameters=new SalesContractIntegrationSearchQueryParametersDataContract();
+				this.Input.InitialSearchParameters.StartIdx= (Int64?) (long) 1;
+				this.Input.InitialSearchParameters.EndIdx= (Int64?) (long) int.Parse(System.Configuration.ConfigurationManager.AppSettings["DefaultGridPageSize"]);
+			}
+		if(this.Input.PerpectiveName == null)
+        {
+			this.Input.InitialSearchParameters.OrderParam=SalesContractIntegrationSearchOrderParamDataContract.CommercialValueDescending;
+        }
+			else
+            {
+				if (object.Equals(this.Input.PerpectiveName, "LastModified"))
+                {
+					this.Input.InitialSearchParameters.OrderParam = SalesContractIntegrationSearchOrderParamDataContract.CommercialValueDescending;
+					this.Output.SelectedFolder = new Folder();
+					this.Output.SelectedFolder.Name = "LastModified";
+					this.Output.SelectedFolder.Label = "LastModified";
+					this.Output.SelectedFolder.FolderCode = "LastModified";
+				}
+				if (object.Equals(this.Input.PerpectiveName, "All"))
+				{
+					this.Input.InitialSearchParameters.OrderParam = SalesContractIntegrationSearchOrderParamDataContract.None;
+					this.Output.SelectedFolder = new Folder();
+					this.Output.SelectedFolder.Name = "All";
+					this.Output.SelectedFolder.Label = "All";
+					this.Output.SelectedFolder.FolderCode = "All";
+				}
+			}
+			using (TenderingServiceClient _tendering = new TenderingServiceClient())
+			{
+				SalesContractIntegrationSearchRequestMessage salesContractSearchRequestMessage = new SalesContractIntegrationSearchRequestMessage(this);
+				salesContractSearchRequestMessage.QueryParameters= this.Input.InitialSearchParameters;
+				SalesContractIntegrationSearchResponseMessage salesContractSearchResponseMessage = _tendering.SalesContractIntegrationSearch(salesContractSearchRequestMessage);
+				if (salesContractSearchResponseMessage.QueryResult!=null)
+				{
+					this.Output.MatchingResult= salesContractSearchResponseMessage.QueryResult.Items;
+					this.Output.MatchingResult.HasMoreEntities= salesContractSearchResponseMessage.QueryResult.HasMoreEntities;
+				}
+			}
+			this.Output.ExtraFolders = FolderGenerated.Repository.GetFoldersByUserCode(this.Input.LoggedUserCode, BusinessTransaction.CurrentContext.LoginCompanyCode, this.Input.ControllerScreenCode);
+		}
+
+		protected override void CreditQueueManagement()
+		{
+			EventCreditManagementHelper.CreditEventAction(GetCreditParameterization(), GetCompanyCode(), GetUserCode(), this.Name+"Event", this.Name, string.IsNullOrWhiteSpace(CreditInfoDetail) ? this.UniqueId.ToString() : CreditInfoDetail);
+		}
+
+		#endregion
+	  #region EventCalling
+	  partial void SetEventInfo();
+		#endregion
+	}
+
+	#endregion
+
+
+}

@@ -1,0 +1,10 @@
+using Fenlalio.CommonLibrary.BusinessTransactions;
+
+namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
+{
+	#region Generated
+	public class InitSalesContractIntegrationModelBusinessTransactionOuput : InitSalesContractIntegrationModelBusinessTransactionOuputGenerated
+	{
+	}
+	#endregion
+}
