@@ -22,7 +22,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
 	public  class SalesContractERPIntegrationBusinessTransactionInputGenerated
     {
          
-        public Vortal.CommonLibrary.Collections.EntityIdListDataRecord SalesContractIds
+        public Fenlalio.CommonLibrary.Collections.EntityIdListDataRecord SalesContractIds
         {
             get;
             set;

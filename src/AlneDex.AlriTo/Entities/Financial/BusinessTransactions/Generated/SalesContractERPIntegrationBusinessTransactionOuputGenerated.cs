@@ -20,7 +20,7 @@ using Vortal.ReferenceData.Entities.ReferenceDataModels;
 
 namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
 {
-	public  class SalesContractERPIntegrationBusinessTransactionOuputGenerated : Vortal.CommonLibrary.BusinessTransactions.BusinessTransactionOutput
+	public  class SalesContractERPIntegrationBusinessTransactionOuputGenerated : Fenlalio.CommonLibrary.BusinessTransactions.BusinessTransactionOutput
     {
          
          
