@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml;
 using AlneDex.AlriTo.Entities.Financial.BusinessTransactions;
@@ -41,7 +42,18 @@ namespace AlneDex.AlriTo.Tests
         [Fact]
         public void SendsAccountsProductsAndContractsToPrimaveraAndMarksThemIntegrated()
         {
-            Assert.True(Integrate(1, 2).Output.IntegrationSuccess);
+            // a debug copy that can't be saved does not abort the integration
+            const string blockedDebugCopy = @"c:\primavera\mytest_ACCOUNT0.xml";
+            File.Delete(blockedDebugCopy);
+            Directory.CreateDirectory(blockedDebugCopy);
+            try
+            {
+                Assert.True(Integrate(1, 2).Output.IntegrationSuccess);
+            }
+            finally
+            {
+                Directory.Delete(blockedDebugCopy);
+            }
 
             Assert.Equal(new[] { "501", "502" }, primavera.Accounts.Keys);
             Assert.Equal("Portugal", Text(primavera.Accounts, "501", "pais"));
@@ -49,7 +61,7 @@ namespace AlneDex.AlriTo.Tests
             Assert.Equal("SUP", Text(primavera.Products, "SUPPORT-GOLD", "familia"));
             Assert.Equal("50.00", Text(primavera.Products, "SUPPORT-GOLD", "preco"));
             Assert.Equal("30.00", Text(primavera.Products, "SUPPORT-NIGHT", "preco"));
-            Assert.Equal("C030 TRA MENSAL 180.00", string.Join(" ", new[] { "condicoesPagamento", "modoPagamento", "periocidade", "total" }.Select(e => Text(primavera.Contracts, "SC-2026-001", e))));
+            Assert.Equal("C030 TRA MENSAL 280.00", string.Join(" ", new[] { "condicoesPagamento", "modoPagamento", "periocidade", "total" }.Select(e => Text(primavera.Contracts, "SC-2026-001", e))));
             Assert.Equal("C060 DDB TRIMESTRAL 10", string.Join(" ", new[] { "condicoesPagamento", "modoPagamento", "periocidade", "totalDescontos" }.Select(e => Text(primavera.Contracts, "SC-2026-002", e))));
             Assert.True(SalesContract.Repository.GetById(1).Integrated && SalesContract.Repository.GetById(2).Integrated);
         }

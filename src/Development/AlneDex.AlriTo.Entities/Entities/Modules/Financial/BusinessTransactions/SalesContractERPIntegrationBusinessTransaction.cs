@@ -92,7 +92,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
                 {
                     client.Cliente(account);
 
-                    account.Save("c:\\primavera\\mytest_ACCOUNT" + i + ".xml");
+                    saveDebugCopy(account, "c:\\primavera\\mytest_ACCOUNT" + i + ".xml");
                     i++;
                 }
                 i = 0;
@@ -100,7 +100,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
                 {
                     client.Produto(product);
 
-                    product.Save("c:\\primavera\\mytest_PRODUCT" + i + ".xml");
+                    saveDebugCopy(product, "c:\\primavera\\mytest_PRODUCT" + i + ".xml");
                     i++;
                 }
                 i = 0;
@@ -109,7 +109,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
                 {
                     client.Contrato(contractXML);
 
-                    contractXML.Save("c:\\primavera\\new_mytest_CONTRACT" + i + ".xml");
+                    saveDebugCopy(contractXML, "c:\\primavera\\new_mytest_CONTRACT" + i + ".xml");
                     i++;
                 }
                 client.Close();
@@ -271,6 +271,21 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
             return xmlDoc;
         }
 
+        // The debug copy must not abort an integration whose documents were already sent.
+        private void saveDebugCopy(XmlDocument document, string path)
+        {
+            try
+            {
+                document.Save(path);
+            }
+            catch (System.IO.IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
+        }
+
         private XmlElement createProductXMLElement(XmlDocument document, XmlElement element, BusinessItemLine item)
         {
             XmlElement codigoArtigo = document.CreateElement("artigo");
@@ -327,7 +342,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
             if (val != null)
             {
                 precoUnit.InnerText = val.Value;
-                this.contractTotal += decimal.Parse(val.Value);
+                this.contractTotal += decimal.Parse(val.Value) * decimal.Parse(qtd.InnerText);
             }
             else
             {
@@ -335,7 +350,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
                 if (val != null)
                 {
                     precoUnit.InnerText = val.Value;
-                    this.contractTotal += decimal.Parse(val.Value);
+                    this.contractTotal += decimal.Parse(val.Value) * decimal.Parse(qtd.InnerText);
                 }
                 else
                 {
