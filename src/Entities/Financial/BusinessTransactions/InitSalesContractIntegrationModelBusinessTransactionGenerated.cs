@@ -50,8 +50,8 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
 			if (this.Input.InitialSearchParameters==null)
 			{
 				this.Input.InitialSearchParameters=new SalesContractIntegrationSearchQueryParametersDataContract();
-				this.Input.InitialSearchParameters.StartIdx= (Int64?) (long) 1;
-				this.Input.InitialSearchParameters.EndIdx= (Int64?) (long) int.Parse(System.Configuration.ConfigurationManager.AppSettings["DefaultGridPageSize"]);
+				this.Input.InitialSearchParameters.StartIdx= 1;
+				this.Input.InitialSearchParameters.EndIdx= int.Parse(System.Configuration.ConfigurationManager.AppSettings["DefaultGridPageSize"]);
 			}
 		if(this.Input.PerpectiveName == null)
         {

@@ -298,7 +298,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
             val = item.Values.FirstOrDefault(v => v.Key == "Quantity");
             if (val != null && val.Value != null)
             {
-                qtd.InnerText = val.Value.ToString();
+                qtd.InnerText = val.Value;
             }
             else
             {
