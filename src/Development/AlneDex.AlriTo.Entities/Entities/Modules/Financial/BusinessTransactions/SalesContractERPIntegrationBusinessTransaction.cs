@@ -58,17 +58,13 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
                 
             var client = new AlneDex.AlriTo.Entities.PrimaveraIntegrationServices.DormeRiaServicesSoapClient();
             AlneDex.Entities.Marketplace.Tendering.SalesContract contract = null;
-            XmlDocument xmlDoc = null;
-            XmlDocument xmlAccount = null;
 
             foreach (var id in Input.SalesContractIds)
             {
                 contract = AlneDex.Entities.Marketplace.Tendering.SalesContract.Repository.GetById(id);
-                xmlDoc = generateContractXML(contract);
-                allContractsXML.Add(xmlDoc);
+                allContractsXML.Add(generateContractXML(contract));
 
-                xmlAccount = generateAccountXML(contract.Account);
-                allAccountsXML.Add(xmlAccount);
+                allAccountsXML.Add(generateAccountXML(contract.Account));
 
             }
 
@@ -151,7 +147,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
             }
 
             String paymentMethod = null;
-            AlneDex.Services.Community.Contracts.SupportData.PaymentModeOptionDataContract queryService;
+            AlneDex.Services.Community.Contracts.SupportData.PaymentModeOptionDataContract paymentModeOption;
 
             if (contract.PaymentMethod != null)
             {
@@ -162,14 +158,14 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
                 paymentMethod = contract.Account.PaymentMethod;
             }
 
-            queryService = AlneDex.Services.Community.Contracts.SupportData.SupportDataService.GetPaymentModeOptionByUniqueIdentifier(CurrentContext, paymentMethod);
-            paymentMethodExternalID = queryService.ExternalID;
+            paymentModeOption = AlneDex.Services.Community.Contracts.SupportData.SupportDataService.GetPaymentModeOptionByUniqueIdentifier(CurrentContext, paymentMethod);
+            paymentMethodExternalID = paymentModeOption.ExternalID;
 
 
             // payment term
 
             String paymentTerm = null;
-            AlneDex.Services.Community.Contracts.SupportData.PaymentTermOptionDataContract queryPaymentTermService;
+            AlneDex.Services.Community.Contracts.SupportData.PaymentTermOptionDataContract paymentTermOption;
 
             if (contract.PaymentTerm != null)
             {
@@ -180,8 +176,8 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
                 paymentTerm = contract.Account.PaymentTerm;
             }
 
-            queryPaymentTermService = AlneDex.Services.Community.Contracts.SupportData.SupportDataService.GetPaymentTermOptionByUniqueIdentifier(CurrentContext, paymentTerm);
-            paymentTermExternalID = queryPaymentTermService.ExternalID;
+            paymentTermOption = AlneDex.Services.Community.Contracts.SupportData.SupportDataService.GetPaymentTermOptionByUniqueIdentifier(CurrentContext, paymentTerm);
+            paymentTermExternalID = paymentTermOption.ExternalID;
 
             XmlElement condicoesPagamento = xmlDoc.CreateElement("condicoesPagamento");
             condicoesPagamento.InnerText = mappings.Where(map => (map.ValueFenlalio == paymentTermExternalID && map.Type == AlneDex.Entities.Marketplace.Common.TypesEnum.PaymentTerm)).First().ValuePrimavera;
@@ -490,7 +486,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
                 code = item.Values.FirstOrDefault(v => v.Key == "ItemCode").Value;
             }
 
-            var productTaxes = AlneDex.Entities.Marketplace.Catalogs.OfferFamily.Repository.GetOfferFamilyCode(code, this.currentCompanyId);
+            var offerFamilies = AlneDex.Entities.Marketplace.Catalogs.OfferFamily.Repository.GetOfferFamilyCode(code, this.currentCompanyId);
 
             XmlDocument xmlDoc = new XmlDocument();
             XmlElement be = xmlDoc.CreateElement("BusinessEntity");
@@ -575,7 +571,7 @@ namespace AlneDex.AlriTo.Entities.Financial.BusinessTransactions
 
 
             XmlElement familia = xmlDoc.CreateElement("familia");
-            familia.InnerText = productTaxes.First().Code;
+            familia.InnerText = offerFamilies.First().Code;
 
             XmlElement unidade = xmlDoc.CreateElement("unidade");
             unidade.InnerText = "UN";
