@@ -1,6 +1,6 @@
 // Stand-in for the customer's Primavera ERP web service (DormeRiaServices), a program of its own that is not part
 // of this module: it answers AlriTo's SOAP client on the address of its configured endpoint, keeps each document
-// received by its id or reference and prints it. The operations that no job calls are not supported.
+// received by its id or reference and prints it. The operations that AlriTo does not call are not supported.
 using System;
 using System.Collections.Generic;
 using System.Data;
