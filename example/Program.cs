@@ -1,4 +1,4 @@
-// The start: does the platform's part for AlriTo's business transactions and no more. It loads the platform data,
+// Example: does the platform's part for AlriTo's business transactions and no more. It loads the platform data,
 // opens the Primavera stand-in, lists the sales contracts waiting for ERP integration in the perspective given,
 // integrates the ones whose ids are given and says how it went, then lists what still waits.
 // Usage: example DATA.xml [All|LastModified] [sales contract id ...]
